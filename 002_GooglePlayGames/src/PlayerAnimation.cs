@@ -15,6 +15,11 @@ public class PlayerAnimation : MonoBehaviour {
 	int animationIndex;
 	int currentAnimation = -1;
 
+	void Start()
+	{
+		currentAnimationFrames = swingAnimation;
+	}
+
 	void Update()
 	{
 		// The frame follows global time at framesPerSecond and loops over the frame list.
