@@ -35,5 +35,28 @@ public static class Play
 
 	public static string Label(string name) { return Get<UILabel>(name).text; }
 
+	// Frames until the player hangs on a branch: a grab stops the world.
+	public static void UntilGrab()
+	{
+		for (int i = 0; i < 300 && Manager.instance.scroll != 0f; i++) Host.Step();
+		Assert.Equal(0f, Manager.instance.scroll);
+	}
+
+	// The pivot turned as the swing clip would, then Space flings.
+	public static void Fling(float angle)
+	{
+		SumatraPlayer.instance.pivotObject.eulerAngles = new Vector3(0, 0, angle);
+		Host.PressKey(KeyCode.Space);
+		Host.Step();
+	}
+
+	public static void Escape()
+	{
+		Host.PressKey(KeyCode.Escape);
+		Host.Step();
+	}
+
+	public static void Lines(string text, int count) { Assert.Equal(count, output.ToString().Split(text).Length - 1); }
+
 	public static void NoExceptions() { Assert.Empty(Host.exceptions); }
 }
