@@ -17,6 +17,7 @@ public static class Play
 		Console.SetOut(output);
 		PlayerPrefs.path = Path.GetTempFileName();
 		Scene.Build();
+		UnityEngine.Random.InitState(1);
 		Host.Step();
 		Host.Focus(true);
 	}

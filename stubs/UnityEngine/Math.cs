@@ -110,7 +110,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random source = new System.Random();
+		static System.Random source = new System.Random();
+
+		public static void InitState(int seed) { source = new System.Random(seed); }
 
 		// The float form includes max; the int form excludes it.
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
