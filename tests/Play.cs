@@ -41,6 +41,7 @@ public static class Play
 	{
 		for (int i = 0; i < 300 && Manager.instance.scroll != 0f; i++) Host.Step();
 		Assert.Equal(0f, Manager.instance.scroll);
+		Host.Step();
 	}
 
 	// The pivot turned as the swing clip would, then Space flings.
@@ -58,6 +59,9 @@ public static class Play
 	}
 
 	public static void Lines(string text, int count) { Assert.Equal(count, output.ToString().Split(text).Length - 1); }
+
+	// Destroyed: the engine's null.
+	public static void Gone(UnityEngine.Object o) { Assert.True(o == null); }
 
 	public static void NoExceptions() { Assert.Empty(Host.exceptions); }
 }

@@ -10,7 +10,6 @@ public class PlayerTests
 	{
 		Play.StartRun();
 		Play.UntilGrab();
-		Host.Step();
 		SumatraPlayer player = SumatraPlayer.instance;
 		Assert.True(player.line.enabled);
 		Assert.True(Clips().IsPlaying("swing_L"));

@@ -43,8 +43,7 @@ namespace UnityEngine
 
 		public static void Reset(Assembly scripts)
 		{
-			foreach (GameObject go in scene) go.destroyed = true;
-			scene.Clear();
+			foreach (GameObject go in scene.ToArray()) Gone(go);
 			invokes.Clear();
 			coroutines.Clear();
 			doomed.Clear();
@@ -129,13 +128,16 @@ namespace UnityEngine
 			foreach (Object a in Object.FindObjectsOfType(typeof(AudioSource))) ((AudioSource)a).Advance(FrameTime);
 			Contacts();
 			foreach (GameObject go in doomed)
-				foreach (GameObject g in go.Tree())
-				{
-					g.destroyed = true;
-					scene.Remove(g);
-				}
+				foreach (GameObject g in go.Tree()) Gone(g);
 			foreach (GameObject go in doomed) go.transform.SetParent(null);
 			doomed.Clear();
+		}
+
+		static void Gone(GameObject go)
+		{
+			go.destroyed = true;
+			go.components.ForEach(c => c.destroyed = true);
+			scene.Remove(go);
 		}
 
 		static void Each(string method)
