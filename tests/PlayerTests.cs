@@ -22,8 +22,14 @@ public class PlayerTests
 		Assert.Equal(new int[] { 3, 4, 5, 6, 7, 6, 5, 4, 3, 2, 1, 0, 1, 2 }[(int)(Time.time * 10) % 14],
 			-player.animatedObject.renderer.material.GetTextureOffset("_MainTex").y);
 
-		// 120 degrees: strength 8.4 along the pivot's down axis, up and forward.
-		Play.Fling(120);
+		// 120 degrees: strength 8.4 along the pivot's down axis, up and forward. A touch flings,
+		// but not in the top-right corner.
+		player.pivotObject.eulerAngles = new Vector3(0, 0, 120);
+		Host.Touch(new Vector2(790, 470));
+		Host.Step();
+		Assert.True(player.line.enabled);
+		Host.Touch(new Vector2(400, 240));
+		Host.Step();
 		Assert.Equal(8.4f * 0.866f, Manager.instance.scroll, 2);
 		Assert.Equal(4.2f, player.velocity, 2);
 		Assert.True(Clips().IsPlaying("jumpOff_L_02"));

@@ -106,7 +106,13 @@ namespace UnityEngine
 			Input.touches = touches;
 			keys = new List<KeyCode>();
 			touches = new List<Touch>();
-			foreach (GameObject go in Live()) Enable(go, new List<GameObject>(), false);
+			foreach (GameObject go in Live())
+				foreach (Component c in go.components.ToArray())
+					if (!c.awoken)
+					{
+						Awake(c);
+						Call(c, "OnEnable");
+					}
 			foreach (Component c in Scripts())
 				if (!c.started && c.awoken && c.enabled)
 				{
@@ -156,16 +162,15 @@ namespace UnityEngine
 		}
 
 		// Objects of a tree that became active get Awake the first time, then OnEnable.
-		internal static void Enable(GameObject root, List<GameObject> before, bool onEnable = true)
+		internal static void Enable(GameObject root, List<GameObject> before)
 		{
 			if (!live || root.asset) return;
 			foreach (GameObject go in root.Tree())
 				if (go.activeInHierarchy && !before.Contains(go))
 					foreach (Component c in go.components.ToArray())
 					{
-						bool wasAwake = c.awoken;
 						Awake(c);
-						if (onEnable || !wasAwake) Call(c, "OnEnable");
+						Call(c, "OnEnable");
 					}
 		}
 
