@@ -121,7 +121,7 @@ public static class Scene
 		manager.AddComponent<Manager>().pauseSound = new AudioClip("pause");
 		Node("Spawner", game, 0, 0);
 
-		GameObject playerObject = Node("Player", game, -1, 3);
+		GameObject playerObject = Node("Player", game, -1, 0);
 		Sound(playerObject, null);
 		SumatraPlayer player = playerObject.AddComponent<SumatraPlayer>();
 		player.flingSound = new AudioClip("fling");
@@ -220,8 +220,8 @@ public static class Scene
 		return piece;
 	}
 
-	// A branch the player can grab, where the first piece meets his fall.
-	static void Branch(GameObject piece) { Sphere(Node("Branch", piece, 0.8f, 2.5f), 0.4f); }
+	// A branch the player can grab, where the first piece meets his opening leap.
+	static void Branch(GameObject piece) { Sphere(Node("Branch", piece, 0, 3.2f), 0.4f); }
 
 	static GameObject Tree(string name, bool bananas)
 	{
@@ -264,7 +264,7 @@ public static class Scene
 			script.body = Node("Body", bird, 0, 0);
 			script.body.AddComponent<Renderer>();
 		}
-		GameObject bigBird = Node("BigBird", piece, 0.8f, 2.5f);
+		GameObject bigBird = Node("BigBird", piece, 0, 3.2f);
 		Sphere(bigBird, 0.4f);
 		Clips(bigBird, "idle");
 		bigBird.AddComponent<ParticleSystem>();

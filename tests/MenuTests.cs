@@ -9,6 +9,7 @@ public class MenuTests
 	static void GameOver()
 	{
 		Play.StartRun();
+		Host.Run(0.2f);
 		SumatraPlayer.instance.transform.position = new Vector3(-1, -9, 0);
 		Host.Run(4f);
 	}

@@ -22,12 +22,13 @@ public static class Play
 		Host.Focus(true);
 	}
 
-	// From the opening to a run: the tap, then the intro until the Game prefab is up.
+	// From the opening to a run: the tap, then the intro until the Game prefab has started.
 	public static void StartRun()
 	{
 		Start();
 		Click("TapScreenTweener", "OnClick");
-		Host.Run(3f);
+		while (Manager.instance == null) Host.Step();
+		Host.Step();
 	}
 
 	public static void Click(string name, string method) { GameObject.Find(name).SendMessage(method); }
