@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -116,7 +115,6 @@ public class MenuTests
 		Host.Step();
 		Assert.Equal(0.3f, Play.Get<UISlider>("FXSlider").sliderValue);
 		Assert.Equal(0.5f, MusicObject.instance.audio.volume);
-		File.Delete(PlayerPrefs.path);
 	}
 
 	[Fact]

@@ -15,7 +15,8 @@ public static class Play
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
-		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "SumatraTestPrefs.txt");
+		File.Delete(PlayerPrefs.path);
 		Scene.Build();
 		UnityEngine.Random.InitState(1);
 		Host.Step();
