@@ -60,7 +60,7 @@ namespace UnityEngine
 		Material mMaterial;
 
 		public Material material { get { return mMaterial ?? (mMaterial = new Material()); } }
-		public Bounds bounds { get { return new Bounds { center = transform.position, size = size }; } }
+		public Bounds bounds { get { return new Bounds { size = size }; } }
 
 		internal override void CopyFrom(Component source, Dictionary<Object, Object> copies)
 		{

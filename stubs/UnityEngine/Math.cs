@@ -53,8 +53,6 @@ namespace UnityEngine
 			if (lengths < 1e-15f) return 0f;
 			return (float)(Math.Acos(Math.Clamp(Num.Vector3.Dot(from.N, to.N) / lengths, -1f, 1f)) * 180.0 / Math.PI);
 		}
-
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -142,7 +140,6 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center;
 		public Vector3 size;
 	}
 }
