@@ -108,13 +108,9 @@ namespace UnityEngine
 			touches = new List<Touch>();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components.ToArray())
-					if (!c.awoken)
-					{
-						Awake(c);
-						Call(c, "OnEnable");
-					}
+					if (!c.awoken) Wake(c);
 			foreach (Component c in Scripts())
-				if (!c.started && c.awoken && c.enabled)
+				if (!c.started && c.enabled)
 				{
 					c.started = true;
 					Call(c, "Start");
@@ -167,11 +163,13 @@ namespace UnityEngine
 			if (!live || root.asset) return;
 			foreach (GameObject go in root.Tree())
 				if (go.activeInHierarchy && !before.Contains(go))
-					foreach (Component c in go.components.ToArray())
-					{
-						Awake(c);
-						Call(c, "OnEnable");
-					}
+					foreach (Component c in go.components.ToArray()) Wake(c);
+		}
+
+		static void Wake(Component c)
+		{
+			Awake(c);
+			Call(c, "OnEnable");
 		}
 
 		internal static void Awake(Component c)
