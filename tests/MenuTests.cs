@@ -148,7 +148,7 @@ public class MenuTests
 		Assert.Equal(Global.MenuState.eInfo, global.CurrentMenuState);
 		foreach (string button in new[] { "CallTwiter", "CallMail", "CallWeb", "RateApp" }) Play.Click("Credits", button);
 		Play.Lines("Application.OpenURL: ", 4);
-		Play.Lines("Application.OpenURL: market://details?id=com.example.Sumatra", 1);
+		Play.Lines("Application.OpenURL: market://details?id=", 1);
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public static class Play
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "SumatraTestPrefs.txt");
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "TestPrefs.txt");
 		File.Delete(PlayerPrefs.path);
 		Scene.Build();
 		UnityEngine.Random.InitState(1);

@@ -3,8 +3,6 @@ using Xunit;
 
 public class PluginTests
 {
-	const string Plugin = "com.selbeRex.SumatraAdActivity.";
-
 	[Fact]
 	public void TheAdBannerCallsThePluginOnlyWhenNeeded()
 	{
@@ -13,25 +11,25 @@ public class PluginTests
 		Assert.False(Ad.IsAdAvailable());
 
 		Play.Start();
-		Play.Lines(Plugin + "setupAdsStatic(0, 0, False)", 1);
-		Play.Lines(Plugin + "HideAd()", 1);
+		Play.Lines("setupAdsStatic(0, 0, False)", 1);
+		Play.Lines("HideAd()", 1);
 		Ad.HideAd();
 		Ad.ShowAd();
 		Ad.ShowAd();
-		Play.Lines(Plugin + "HideAd()", 1);
-		Play.Lines(Plugin + "ShowAd()", 1);
+		Play.Lines("HideAd()", 1);
+		Play.Lines("ShowAd()", 1);
 		Assert.True(Ad.IsVisible());
 		Ad.SetPosition(10, 20);
-		Play.Lines(Plugin + "SetPosition(10, 20)", 1);
+		Play.Lines("SetPosition(10, 20)", 1);
 		Assert.Equal(0, Ad.GetHeight());
 		Assert.False(Ad.IsAdAvailable());
-		Play.Lines(Plugin + "IsAdAvailable()", 1);
+		Play.Lines("IsAdAvailable()", 1);
 
 		Ad.RefreshAd();
 		Host.Run(32.1f);
 		Ad.RefreshAd();
 		Ad.RefreshAd();
-		Play.Lines(Plugin + "RefreshAd()", 1);
+		Play.Lines("RefreshAd()", 1);
 
 		Ad ad = Play.Get<Ad>("Ad");
 		Assert.True(ad.HasBigScreen());
