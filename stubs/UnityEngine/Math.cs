@@ -62,16 +62,16 @@ namespace UnityEngine
 		internal Quaternion(Num.Quaternion q) { x = q.X; y = q.Y; z = q.Z; w = q.W; }
 		internal Num.Quaternion N { get { return new Num.Quaternion(x, y, z, w); } }
 
-		public static Quaternion identity { get { return new Quaternion(System.Numerics.Quaternion.Identity); } }
+		public static Quaternion identity { get { return new Quaternion(Num.Quaternion.Identity); } }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion(a.N * b.N); }
-		public static Vector3 operator *(Quaternion q, Vector3 v) { return new Vector3(System.Numerics.Vector3.Transform(v.N, q.N)); }
+		public static Vector3 operator *(Quaternion q, Vector3 v) { return new Vector3(Num.Vector3.Transform(v.N, q.N)); }
 
-		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(System.Numerics.Quaternion.Inverse(q.N)); }
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(Num.Quaternion.Inverse(q.N)); }
 
 		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
-			return new Quaternion(System.Numerics.Quaternion.CreateFromAxisAngle(axis.normalized.N, angle * Mathf.PI / 180f));
+			return new Quaternion(Num.Quaternion.CreateFromAxisAngle(axis.normalized.N, angle * Mathf.PI / 180f));
 		}
 
 		// The engine's order: z first, then x, then y.
