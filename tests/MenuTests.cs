@@ -30,13 +30,16 @@ public class MenuTests
 		Assert.Null(GameObject.Find("DistanceText"));
 		Assert.Null(GameObject.Find("PauseMenuAnchor/ResumeBtnSmall"));
 		Vector3 position = SumatraPlayer.instance.transform.position;
+		float time = Global.time;
 		Host.Run(1.1f);
 		Assert.Equal(position, SumatraPlayer.instance.transform.position);
+		Assert.Equal(time, Global.time);
 
 		Play.Click("Global", "Resume");
 		Host.Step();
 		Assert.False(manager.paused);
 		Assert.Equal(1f, Global.timeScale);
+		Assert.Equal(time + Host.FrameTime, Global.time, 3);
 		Assert.True(MusicObject.instance.audio.isPlaying);
 		Assert.Equal(1f, Lumberjack.instance.animatedObject.animation["walk"].speed);
 		Assert.Equal(1.2f, SumatraPlayer.instance.animatedObject.animation["swing"].speed);

@@ -18,6 +18,10 @@ public class PlayerTests
 		float y = player.transform.position.y;
 		Host.Run(0.5f);
 		Assert.Equal(y, player.transform.position.y);
+		// The trajectory's first dot sits at the hands, 0.65 above the player, wherever he hangs.
+		Vector3 dot = player.transform.Find("Sprite1").position;
+		Assert.Equal(player.transform.position.x, dot.x, 3);
+		Assert.Equal(y + 0.65f, dot.y, 3);
 		// The sprite sheet steps through the swing frames with time.
 		Assert.Equal(new int[] { 3, 4, 5, 6, 7, 6, 5, 4, 3, 2, 1, 0, 1, 2 }[(int)(Time.time * 10) % 14],
 			-player.animatedObject.renderer.material.GetTextureOffset("_MainTex").y);

@@ -65,7 +65,7 @@ public class Global : MonoBehaviour {
 	
 	void Update () {
 		deltaTime = Time.deltaTime * timeScale;
-		time = Time.time * timeScale;
+		time += deltaTime;
 		
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			if(state == GameState.eGame)

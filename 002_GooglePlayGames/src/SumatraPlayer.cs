@@ -307,7 +307,7 @@ public class SumatraPlayer : MonoBehaviour
 		for (int i = 0; i < 12; i++) {
 			Vector3 position = new Vector3(0, 0.65f, 0);
 			position += linearOffset;
-			gizmos[i].position = position;
+			gizmos[i].position = transform.TransformPoint(position);
 			direction.y -= gravity * 0.06f;
 			linearOffset += direction * 0.06f;
 			line.SetPosition(i, position);
