@@ -83,7 +83,6 @@ public class Bird : MonoBehaviour {
 			
 			case eBirdState.fly:
 				transform.position += targetDirection * Global.deltaTime;
-				transform.Translate(-Manager.instance.totalScroll * Global.deltaTime, 0, 0, Space.World);
 				// The flight direction can have a z part, so z is forced back to keep the bird on
 				// its starting depth layer.
 				transform.position = new Vector3(transform.position.x, transform.position.y, mInitalZ);

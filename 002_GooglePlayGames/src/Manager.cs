@@ -317,6 +317,7 @@ public class Manager : MonoBehaviour {
                     }
                     // Gaps widen by 0.17 per level, which adds up to 2.38 by level 14.
                     gapSize += 0.17f;
+                    lastLevelUpScore = (int)Highscores.progressScore;
                     Debug.Log("levelUp: " + level);
                     
                     break;

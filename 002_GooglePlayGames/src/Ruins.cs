@@ -5,6 +5,7 @@ public class Ruins : MonoBehaviour {
 	float fallAcceleration = 3.5f;
 	float fallDelay = 0.3f;
 	float fallSpeed;
+	float multiplier = 1.0f;
 	public CameraMan cameraMan;
 	public ParticleSystem dust;
 
@@ -20,7 +21,7 @@ public class Ruins : MonoBehaviour {
 				if (Lumberjack.instance.transform.position.x <= transform.position.x + 2) {
 					// Loudness and quake depend on horizontal position: 1 while |x*0.12 - 1| ≤
 					// π/2, fading to 0 at π. For example, x 30 gives cos(2.6)+1 ≈ 0.14.
-					float multiplier = CosineWindow(transform.position.x*0.12f - 1.0f);
+					multiplier = CosineWindow(transform.position.x*0.12f - 1.0f);
 					gameObject.audio.pitch = UnityEngine.Random.Range(0.8f, 1.2f);
 					gameObject.audio.volume = multiplier;
 					gameObject.audio.Play();
@@ -39,7 +40,7 @@ public class Ruins : MonoBehaviour {
 		if (transform.position.y <= -10) {
 			Destroy(this.gameObject);
 		}
-		gameObject.audio.volume = MusicObject.instance.FXVolume;
+		gameObject.audio.volume = MusicObject.instance.FXVolume * multiplier;
 	}
 	float CosineWindow(float x) {
 		if (x > Mathf.PI) {
