@@ -145,7 +145,7 @@ public class Manager : MonoBehaviour {
         tree = (GameObject)Instantiate(levelPrefabs[2], new Vector3(10.5f, spawner.transform.position.y, spawner.transform.position.z), spawner.transform.rotation);
         tree.transform.parent = transform.parent;
         tree.GetComponent<Scroller>().moving = true;
-        lastTree = tree.gameObject;
+        lastTree = tree;
 
         jack = FindObjectOfType(typeof(Lumberjack)) as Lumberjack;
         // AddPauseCallback may already have created these lists from another script's Start, so
@@ -200,7 +200,7 @@ public class Manager : MonoBehaviour {
         GameObject go = (GameObject)Instantiate(tree, new Vector3(rightSide+leftSide+standardGap, tree.transform.position.y, tree.transform.position.z), tree.transform.rotation);
         go.transform.parent = transform.parent;
         go.GetComponent<Scroller>().moving = true;
-        lastTree = go.gameObject;
+        lastTree = go;
 
     }
     GameObject ChooseTree() {
@@ -213,7 +213,7 @@ public class Manager : MonoBehaviour {
             }
         }
         // The int overload of Random.Range excludes the maximum, so v is always a valid index.
-        int v = (int)Mathf.Round(UnityEngine.Random.Range(0, currentTreeOrder.Count));
+        int v = UnityEngine.Random.Range(0, currentTreeOrder.Count);
         int index = currentTreeOrder[v];
         currentTreeOrder.RemoveAt(v);
         return levelPrefabs[index];

@@ -264,7 +264,7 @@ public class SumatraPlayer : MonoBehaviour
         // PickJumpOffAnimation.
         animatedObject.animation.CrossFade("jumpOff_" + (facing ? string.Empty : "L_") + "0" + PickJumpOffAnimation(jumpVector), 0.15f);
         collisionCooldown = 0.1f;
-        BigBird bird = currentBranch.gameObject.GetComponent<BigBird>();
+        BigBird bird = currentBranch.GetComponent<BigBird>();
         if(bird){
             bird.LetGo();
         }

@@ -22,29 +22,28 @@ public class TextureScroller : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		if (!(Manager.instance == null))
+		if (Manager.instance != null)
 		{
 			// Offset wraps by subtracting 1 and keeping the carry: 0.95 plus a step of 0.1 gives
 			// 0.05. It wraps only once per frame, so a step above 2 leaves it above 1.
 			if (offset + Manager.instance.totalScroll * Global.deltaTime * speedFactor + defaultSpeed * Global.deltaTime > 1f)
 			{
-				float num = offset + Manager.instance.totalScroll * Global.deltaTime * speedFactor + defaultSpeed * Global.deltaTime - 1f;
-				offset = 0f + num;
+				offset = offset + Manager.instance.totalScroll * Global.deltaTime * speedFactor + defaultSpeed * Global.deltaTime - 1f;
 			}
 			else
 			{
 				offset += Manager.instance.totalScroll * Global.deltaTime * speedFactor + defaultSpeed * Global.deltaTime;
 			}
-			Vector2 value = preserveOffset;
+			Vector2 textureOffset = preserveOffset;
 			if (scrollVertical)
 			{
-				value.y += offset;
+				textureOffset.y += offset;
 			}
 			else
 			{
-				value.x += offset;
+				textureOffset.x += offset;
 			}
-			GetComponent<Renderer>().material.SetTextureOffset("_MainTex", value);
+			GetComponent<Renderer>().material.SetTextureOffset("_MainTex", textureOffset);
 		}
 	}
 }

@@ -23,9 +23,9 @@ public class Wood : MonoBehaviour
 	{
 		// Once the lumberjack reaches the tree's x, the fall countdown runs every frame. The saw
 		// plays only once, and only within one unit past the tree.
-		if (Lumberjack.instance.transform.position.x >= base.transform.position.x)
+		if (Lumberjack.instance.transform.position.x >= transform.position.x)
 		{
-			if (!sawed && Lumberjack.instance.transform.position.x <= base.transform.position.x + 1f)
+			if (!sawed && Lumberjack.instance.transform.position.x <= transform.position.x + 1f)
 			{
 				Lumberjack.instance.PlaySaw();
 				sawed = true;
@@ -34,7 +34,7 @@ public class Wood : MonoBehaviour
 			if (fallDelay <= 0f)
 			{
 				angularSpeed -= angularAcceleration * Global.deltaTime;
-				base.transform.RotateAround(base.transform.TransformPoint(rotationOffset), Vector3.back, angularSpeed * Global.deltaTime);
+				transform.RotateAround(transform.TransformPoint(rotationOffset), Vector3.back, angularSpeed * Global.deltaTime);
 				angle += angularSpeed * Global.deltaTime;
 			}
 		}
@@ -42,7 +42,7 @@ public class Wood : MonoBehaviour
 		// destroyed below -120.
 		if (angle < -120f)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
