@@ -15,7 +15,7 @@ public class Bird : MonoBehaviour {
 	private Vector3 targetDirection; 
 	private Wood myTree;
 	
-	private float mInitalZ;
+	private float mInitialZ;
 
 	private void Awake() {
 		state = eBirdState.idle;
@@ -23,7 +23,7 @@ public class Bird : MonoBehaviour {
 		
 		body.renderer.material.SetColor("_Color", new Color(Random.Range(0.6f, 1f), Random.Range(0.8f, 0.9f), Random.Range(0.6f, 1f)));
 		
-		mInitalZ = transform.position.z;
+		mInitialZ = transform.position.z;
 	}
 
 	private void Start () {
@@ -85,7 +85,7 @@ public class Bird : MonoBehaviour {
 				transform.position += targetDirection * Global.deltaTime;
 				// The flight direction can have a z part, so z is forced back to keep the bird on
 				// its starting depth layer.
-				transform.position = new Vector3(transform.position.x, transform.position.y, mInitalZ);
+				transform.position = new Vector3(transform.position.x, transform.position.y, mInitialZ);
 			break;
 		}
 		

@@ -36,19 +36,19 @@ public class CameraMan : MonoBehaviour {
 		
 		// Target height follows the player, scaled and clamped. For example, player y 4.8 gives
 		// (4.8 + 3.2) * 0.4 = 3.2 before the clamp.
-		float tmp = (SumatraPlayer.instance.transform.position.y - offset) * factor;
+		float targetHeight = (SumatraPlayer.instance.transform.position.y - offset) * factor;
 		
-		if(tmp > maxHeight)
+		if(targetHeight > maxHeight)
 		{
-			tmp = maxHeight;
+			targetHeight = maxHeight;
 		}
 		
-		if(tmp < minHeight)
+		if(targetHeight < minHeight)
 		{
-			tmp = minHeight;
+			targetHeight = minHeight;
 		}
 		
-		velocity =  tmp - transform.position.y; 
+		velocity =  targetHeight - transform.position.y; 
 		
 		// Moves by twice the remaining gap per second, so the camera eases in rather than
 		// snapping.

@@ -18,10 +18,10 @@ public class ClusterSelector : MonoBehaviour {
 		
 		// Keeps exactly one child cluster at random. With no clusters, Range(0, 0) gives 0 and the
 		// loop does nothing.
-		int tmp = Random.Range(0, clusters.Count);
+		int keptIndex = Random.Range(0, clusters.Count);
 		for(int i = 0; i < clusters.Count; i++)
 		{
-			if(i != tmp)
+			if(i != keptIndex)
 			{
 				clusters[i].Deactivate();	
 			}

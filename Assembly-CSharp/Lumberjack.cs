@@ -57,10 +57,10 @@ public class Lumberjack : MonoBehaviour {
 		}
 
 		// Full volume around x = 16.7, silent below about x = -9.5 or above 42.8.
-		float localVolume_Effort = CosineWindow(transform.position.x*0.12f-2);
+		float sawVolume = CosineWindow(transform.position.x*0.12f-2);
 		
-		source1.audio.volume = localVolume_Effort * MusicObject.instance.FXVolume;
-		source2.audio.volume = localVolume_Effort * MusicObject.instance.FXVolume;
+		source1.audio.volume = sawVolume * MusicObject.instance.FXVolume;
+		source2.audio.volume = sawVolume * MusicObject.instance.FXVolume;
 
 		
 		

@@ -243,8 +243,8 @@ public class SumatraPlayer : MonoBehaviour
         // Fling strength is the pivot's z angle times 0.07 along its down axis, so 45° gives 3.15.
         // The horizontal part, raised by the bonus, becomes world speed; the player itself only
         // moves vertically.
-        float flingAngle = pivotObject.eulerAngles.z * 0.07f;
-        jumpVector = (pivotObject.TransformDirection(Vector3.down).normalized) * flingAngle;
+        float flingStrength = pivotObject.eulerAngles.z * 0.07f;
+        jumpVector = (pivotObject.TransformDirection(Vector3.down).normalized) * flingStrength;
         jumpVector.x *= (1.0f + jumpOffBonus);
 		Manager.instance.scroll = jumpVector.x;
 		velocity = jumpVector.y;
@@ -298,8 +298,8 @@ public class SumatraPlayer : MonoBehaviour
     }
 	void UpdateDirectionPositions() {
 		// Same launch math as JumpOff, so the preview arc matches the actual fling.
-		float flingAngle = pivotObject.eulerAngles.z * 0.07f;
-		Vector3 direction = (pivotObject.TransformDirection(Vector3.down))*flingAngle;
+		float flingStrength = pivotObject.eulerAngles.z * 0.07f;
+		Vector3 direction = (pivotObject.TransformDirection(Vector3.down))*flingStrength;
         Debug.DrawRay(pivotObject.position, direction);
         direction.x *= (1.0f + jumpOffBonus);
 		Vector3 linearOffset = new Vector3(0,0,0);
