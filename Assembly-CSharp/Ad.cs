@@ -10,7 +10,7 @@ public static AndroidJavaClass adMobJavaClass;
 private static Boolean visible;
 private static float refreshTimer;
 
-public new virtual void Awake () {
+public virtual void Awake () {
     // Kept across scene loads so the plugin is set up once.
     DontDestroyOnLoad(transform.gameObject);
     
@@ -24,19 +24,19 @@ public new virtual void Awake () {
     refreshTimer = 0;
 }
 
-public new virtual void Update () {
+public virtual void Update () {
     refreshTimer += Time.deltaTime;
 }
 
-public new virtual void OnGUI () {
+public virtual void OnGUI () {
     
 }
 
-public new virtual void Start () {
+public virtual void Start () {
     HideAd();
 }
 
-public new virtual void Main () {
+public virtual void Main () {
 }
 
 // returns the width of the ad in pixels. 
@@ -102,7 +102,7 @@ public static bool IsVisible() {
 
 // checks if the device has a big enough screen to show ads.
 // returns true for pixel densities above 120 dpi.
-public new virtual bool HasBigScreen() {
+public virtual bool HasBigScreen() {
     DisplayMetricsAndroid.FetchMetrics();
     return (DisplayMetricsAndroid.DensityDPI > 120);
 }
