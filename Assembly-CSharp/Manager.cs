@@ -279,7 +279,7 @@ public class Manager : MonoBehaviour {
     {
         // From level 14 on, speed and gaps stop growing, and every 150 points the row is set to
         // levelSetups[maxlevelCycle].
-        if (level >= 14)
+        if (level >= levelLimits.Length)
         {
             if (Highscores.progressScore - lastLevelUpScore >= 150)
             {
